@@ -160,8 +160,8 @@ public  class ClodeMessageInit : MonoBehaviour
     {
         OwnOnlineParam o1=  JsonConvert.DeserializeObject<OwnOnlineParam>(parseString);
         // Every entry overwrites all fields, so with several entries the last one wins; an empty
-        // array leaves the defaults.
-        ClodeController[] waterpart = o1.waterpark;
+        // or missing array leaves the defaults.
+        ClodeController[] waterpart = o1.waterpark ?? new ClodeController[0];
         foreach(ClodeController c in waterpart)
         {
             waterParkMessage.clodeOnOrOff = c.clodeOnOrOff;

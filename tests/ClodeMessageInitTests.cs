@@ -74,6 +74,15 @@ public class ClodeMessageInitTests : IDisposable
     }
 
     [Fact]
+    public void APayloadWithoutWaterparkKeepsTheDefaultsWithoutAnError()
+    {
+        ClodeMessageInit init = StartWith("{\"gameState\":\"on\"}");
+
+        AssertDefaults(init.waterParkMessage);
+        Assert.Empty(errors.ToString());
+    }
+
+    [Fact]
     public void AnOfflineDeviceKeepsTheDefaultsAndIsReadyAfterLoadsWait()
     {
         Application.internetReachability = NetworkReachability.NotReachable;
