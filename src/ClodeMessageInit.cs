@@ -111,10 +111,10 @@ public  class ClodeMessageInit : MonoBehaviour
                     // not caught by this try block.
                     TJCfg.WaitForData(() => { 
                                 
-                                OnlineString data_1 = TJCfg.GetOnlineParam<OnlineString>();
-                                Debug.Log("WaitfortData"+ data_1);
+                                OnlineString onlineString = TJCfg.GetOnlineParam<OnlineString>();
+                                Debug.Log("WaitfortData"+ onlineString);
 
-                        string total = data_1.insertADParam;
+                        string total = onlineString.insertADParam;
                         Debug.Log("参数：" + total);
                         // An empty parameter means the defaults stay and readiness is signalled at
                         // once.
@@ -158,11 +158,11 @@ public  class ClodeMessageInit : MonoBehaviour
     }
     void ParseCombineGameConfig(string parseString, bool UseLocalConfig = false)//添加参数
     {
-        OwnOnlineParam o1=  JsonConvert.DeserializeObject<OwnOnlineParam>(parseString);
+        OwnOnlineParam onlineParam=  JsonConvert.DeserializeObject<OwnOnlineParam>(parseString);
         // Every entry overwrites all fields, so with several entries the last one wins; an empty
         // or missing array leaves the defaults.
-        ClodeController[] waterpart = o1.waterpark ?? new ClodeController[0];
-        foreach(ClodeController c in waterpart)
+        ClodeController[] waterpark = onlineParam.waterpark ?? new ClodeController[0];
+        foreach(ClodeController c in waterpark)
         {
             waterParkMessage.clodeOnOrOff = c.clodeOnOrOff;
             Debug.Log("waterParkMessage.clodeOnOrOff" + waterParkMessage.clodeOnOrOff);
