@@ -92,11 +92,11 @@ public  class ClodeMessageInit : MonoBehaviour
 
         waterParkMessage.UpgradeTime = "10";
 
-        ShowMenuItem();
+        ReadOnlineParams();
 
     }
 
-    void ShowMenuItem()//获取参数，调用parse解析
+    void ReadOnlineParams()//获取参数，调用parse解析
     {
         CombineGameMenuGameState = "on";
         Debug.Log("开始解析");
