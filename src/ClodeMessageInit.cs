@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Networking;
 
 /// <summary>
 /// Holds the tunable settings; every value is kept as a string, so each reader parses it into the
@@ -137,7 +136,7 @@ public  class ClodeMessageInit : MonoBehaviour
                     });
                
             }
-            catch (System.Exception e)
+            catch (System.Exception)
             {
 
                 Debug.LogError("解析数据失败");

@@ -86,7 +86,3 @@ namespace UnityEngine
         }
     }
 }
-
-namespace UnityEngine.Networking
-{
-}
